@@ -49,12 +49,12 @@ public sealed class ModelSampleMod : Mod
         });
     }
 
-    private void Check(ContentEntry e, string path, string want)
+    private void Check(ContentEntry entry, string path, string want)
     {
         // Guid.ToString() yields the lowercase "D" form with hyphens, so the expected constants
         // must be written in that exact lowercase hyphenated form or the ordinal comparison
         // reports FAIL.
-        string have = e.GetRef(path).ToString();
+        string have = entry.GetRef(path).ToString();
         Log.Info($"{(have == want ? "PASS" : "FAIL")} ModelSample: {TowerSword}.{path} = {have} (want {want})");
     }
 
